@@ -131,6 +131,6 @@ namespace UnityEngine
 
         public void Play() => Console.WriteLine($"[audio] play {clip.name}" + (loop ? " (loop)" : ""));
         public void PlayOneShot(AudioClip oneShot) => Console.WriteLine($"[audio] play {oneShot.name}");
-        public void Stop() => Console.WriteLine($"[audio] stop {clip?.name}");
+        public void Stop() => Console.WriteLine($"[audio] stop {clip?.name}".TrimEnd());
     }
 }
