@@ -41,13 +41,13 @@ public static class Host
                 Find<Button>(arg)?.onClick.Invoke();
                 return;
             case "down":
-                foreach (IPointerDownHandler handler in Find<Transform>(arg)?.gameObject.GetComponents<IPointerDownHandler>() ?? []) handler.OnPointerDown(new PointerEventData());
+                Pointer<IPointerDownHandler>(arg, handler => handler.OnPointerDown(new PointerEventData()));
                 return;
             case "up":
-                foreach (IPointerUpHandler handler in Find<Transform>(arg)?.gameObject.GetComponents<IPointerUpHandler>() ?? []) handler.OnPointerUp(new PointerEventData());
+                Pointer<IPointerUpHandler>(arg, handler => handler.OnPointerUp(new PointerEventData()));
                 return;
             case "leave":
-                foreach (IPointerExitHandler handler in Find<Transform>(arg)?.gameObject.GetComponents<IPointerExitHandler>() ?? []) handler.OnPointerExit(new PointerEventData());
+                Pointer<IPointerExitHandler>(arg, handler => handler.OnPointerExit(new PointerEventData()));
                 return;
             case "press" or "release" when Enum.TryParse(arg, out KeyCode key):
                 if (words[0] == "press") Input.Press(key);
@@ -62,6 +62,12 @@ public static class Host
                 return;
         }
         Console.WriteLine($"unknown command: {line.Trim()}");
+    }
+
+    // Sends a pointer event to each handler of that kind on the active object of that name.
+    static void Pointer<T>(string name, Action<T> send)
+    {
+        foreach (T handler in Find<Transform>(name)?.gameObject.GetComponents<T>() ?? []) send(handler);
     }
 
     // The topmost (last drawn) active object of that name with a T.
