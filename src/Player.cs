@@ -17,6 +17,7 @@ public class Player : MonoBehaviour
     public bool doMoveBack;
     public bool isCanTwiceJump;
     public bool isDie;
+    public bool isSquatSoundPlayed;
 
     public Transform footTrans1;
     public Transform footTrans2;
@@ -114,7 +115,12 @@ public class Player : MonoBehaviour
         {
             // At a 0.02 s step this forces (-1.4, -20): a backward drift and a hard push down.
             rig.velocity = new Vector2(-70 * Time.fixedDeltaTime, -1000 * Time.fixedDeltaTime);
-            SingletonBase<AudioMgr>.GetInstance().PlaySound("滑铲");
+            // The slide sound plays once a slide; EndSquat lets the next slide play it again.
+            if (!isSquatSoundPlayed)
+            {
+                SingletonBase<AudioMgr>.GetInstance().PlaySound("滑铲");
+                isSquatSoundPlayed = true;
+            }
         }
 
         //不再滑铲才可以前进
@@ -214,6 +220,7 @@ public class Player : MonoBehaviour
         MonoSingleton<GameManager>.GetInstance().squatNum++;
         standColl.enabled = true;
         doSpeedDown = false;
+        isSquatSoundPlayed = false;
         anim.SetBool("isSquat", false);
     }
 

@@ -234,14 +234,14 @@ public class GameTests
     {
         Player player = StartGame();
         GameObject light = Place("Obstacle_Light", 3, -3);
-        Assert.Contains("[audio] play Sound/滑铲", Run("press S", "wait 80"));
+        Assert.Single(Run("press S", "wait 80").Split('\n'), line => line == "[audio] play Sound/滑铲");
         Assert.False(player.GetComponent<CapsuleCollider2D>().enabled);
         Assert.True(light.transform.position.x < player.transform.position.x - 1);
         Assert.False(player.isDie);
         Run("release S", "wait");
         Assert.Equal(1, Game.squatNum);
         Assert.True(player.GetComponent<CapsuleCollider2D>().enabled);
-        Run("down btn_Squat", "wait 2", "up btn_Squat");
+        Assert.Single(Run("down btn_Squat", "wait 2", "up btn_Squat").Split('\n'), line => line == "[audio] play Sound/滑铲");
         Assert.Equal(2, Game.squatNum);
     }
 
